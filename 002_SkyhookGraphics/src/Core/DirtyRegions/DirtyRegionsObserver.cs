@@ -1,0 +1,72 @@
+using System;
+using System.Drawing;
+using Skyhook.Graphics.Core.Objects;
+
+namespace Skyhook.Graphics.Core.DirtyRegions
+{
+    /// <summary>
+    /// Watches one object's world bound and stores its old and new bounds for one frame.
+    /// </summary>
+    class DirtyRegionsObserver : IBoundChangeListener
+    {
+        DirtyRegionsStorage Storage;
+
+        BoundedObject Object;
+
+        Rectangle OldWorldBound = Rectangle.Empty;
+
+        bool IsDirty = false;
+
+        Rectangle[] DirtyRegions = new Rectangle[2];
+
+        public DirtyRegionsObserver(BoundedObject obj, DirtyRegionsStorage storage)
+        {
+            Storage = storage;
+
+            Object = obj;
+
+            OldWorldBound = Object.WorldBound;
+        }
+
+        public void OnBoundChanged(BoundedObject obj)
+        {
+            // IsDirty limits the storage to one entry per frame, however many times the bound
+            // changes.
+            if (!IsDirty)
+            {
+                Storage.AddDirty(this);
+                IsDirty = true;
+            }
+        }
+
+        /// <summary>
+        /// Returns a shared array that the next call overwrites. OldWorldBound is only set in the
+        /// constructor, so index 0 stays the initial bound.
+        /// </summary>
+        public Rectangle[] GetDirtyRegions()
+        {
+            DirtyRegions[0] = OldWorldBound;
+            DirtyRegions[1] = Object.WorldBound;
+
+            IsDirty = false;
+
+            return DirtyRegions;
+        }
+
+        public void Activate()
+        {
+            Object.OnWorldBoundChange.Subscribe(this);
+        }
+
+        public void Dectivate()
+        {
+            Object.OnWorldBoundChange.Unsubscribe(this);
+        }
+
+        public void Delete()
+        {
+            Dectivate();
+            Storage = null;
+        }
+    }
+}

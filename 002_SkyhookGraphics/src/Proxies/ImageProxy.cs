@@ -1,0 +1,22 @@
+using System;
+using System.Drawing;
+using Skyhook.Graphics.Core;
+using Skyhook.Graphics.Resources;
+
+namespace Skyhook.Graphics.Proxies {
+    class ImageProxy : ObjectProxy, IImage {
+
+		Image Image;
+
+		public ImageProxy() {
+			Type = 1;
+		}
+
+		public void Initialize(int uid, DisplayOperator op, Image image, Point position, int layer) {
+			Initialize(uid, op);
+			Image = image;
+			Position = position;
+			Layer = layer;
+		}
+	}
+}
