@@ -10,6 +10,7 @@ using Skyhook.Graphics.Resources.Datas;
 using Skyhook.Graphics.Resources.Loaders;
 using Skyhook.Graphics.Software.Commands;
 using Skyhook.Resources;
+using IDeviceContext = Skyhook.Graphics.Drivers.IDeviceContext;
 
 namespace Skyhook.Graphics.Software
 {

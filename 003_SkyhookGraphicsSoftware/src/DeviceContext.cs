@@ -2,6 +2,7 @@ using System.Drawing;
 using System.Collections.Generic;
 using Skyhook.Collections;
 using Skyhook.Graphics.Drivers;
+using IDeviceContext = Skyhook.Graphics.Drivers.IDeviceContext;
 
 namespace Skyhook.Graphics.Software
 {

@@ -11,7 +11,7 @@ namespace Skyhook.Xml
         /// <summary>
         /// Добавить атрибут узлу и установить его значение
         /// </summary>
-        public static void AddAttributeAndSetValue<T>(XmlNode node, string attrname, T attr, bool alwaysadd = false) where T : IConvertible
+        public static void AddAttributeAndSetValue<T>(this XmlNode node, string attrname, T attr, bool alwaysadd = false) where T : IConvertible
         {
             bool isnull = false;
 
@@ -42,7 +42,7 @@ namespace Skyhook.Xml
             }
         }
 
-        public static T GetAttributeValue<T>(XmlNode node, string attrname, T defaultvalue = default(T)) where T : IConvertible
+        public static T GetAttributeValue<T>(this XmlNode node, string attrname, T defaultvalue = default(T)) where T : IConvertible
         {
             T out1 = defaultvalue;
 

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using Skyhook.Graphics.Core;
 using Skyhook.Graphics.Resources;
+using Image = Skyhook.Graphics.Resources.Image;
 
 namespace Skyhook.Graphics.Proxies {
     class ImageProxy : ObjectProxy, IImage {

@@ -1,5 +1,6 @@
 using System.Drawing;
 using Skyhook.Graphics.Core;
+using Skyhook.Graphics.Core.Commands;
 
 namespace Skyhook.Graphics.Proxies
 {
@@ -14,7 +15,7 @@ namespace Skyhook.Graphics.Proxies
 
         public ObjectProxy()
         {
-            Type = DisplayType.None;
+            Type = DisplayCommandTypes.Unknown;
         }
 
         /// <summary>
@@ -80,7 +81,7 @@ namespace Skyhook.Graphics.Proxies
 
         protected DisplayOperator Operator { get; private set; }
 
-        protected DisplayType Type { get; set; }
+        protected int Type { get; set; }
 
         public float Depth
         {

@@ -1,5 +1,6 @@
 using System.Drawing;
 using Skyhook.Graphics.Core;
+using Skyhook.Graphics.Core.Commands;
 using Skyhook.Graphics.Resources;
 
 namespace Skyhook.Graphics.Proxies
@@ -12,7 +13,7 @@ namespace Skyhook.Graphics.Proxies
 
         public SpriteProxy()
         {
-            Type = DisplayType.Sprite;
+            Type = DisplayCommandTypes.Sprite;
         }
 
         public void Initialize(int uid, DisplayOperator op, SpriteList spritelist, Point position, int layer, int block, int frame)

@@ -1,5 +1,6 @@
 using System.Drawing;
 using Skyhook.Graphics.Core;
+using Skyhook.Graphics.Core.Commands;
 using Skyhook.Graphics.Resources;
 using Skyhook.Texts;
 using Font = Skyhook.Graphics.Resources.Font;
@@ -12,7 +13,7 @@ namespace Skyhook.Graphics.Proxies
 
         public TextProxy()
         {
-            Type = DisplayType.Text;
+            Type = DisplayCommandTypes.Text;
         }
 
         public void Initialize(int uid, DisplayOperator op, Font font, Point position, int layer)

@@ -5,6 +5,7 @@ using Skyhook.Graphics.Drivers;
 using Skyhook.Graphics.Resources.Datas;
 using Skyhook.Resources;
 using Skyhook.Texts;
+using IDeviceContext = Skyhook.Graphics.Drivers.IDeviceContext;
 
 namespace Skyhook.Graphics.Resources {
 

@@ -3,6 +3,7 @@ using System.Drawing;
 using Skyhook.Graphics.Drivers;
 using Skyhook.Graphics.Resources.Datas;
 using Skyhook.Resources;
+using IDeviceContext = Skyhook.Graphics.Drivers.IDeviceContext;
 
 namespace Skyhook.Graphics.Resources {
 	/// <summary>

@@ -1,6 +1,7 @@
 using System.Drawing;
 using Skyhook.Graphics.Drivers;
 using Skyhook.Graphics.Resources;
+using IDeviceContext = Skyhook.Graphics.Drivers.IDeviceContext;
 
 namespace Skyhook.Graphics.Core.Objects
 {

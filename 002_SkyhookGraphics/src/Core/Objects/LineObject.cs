@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Linq;
 using Skyhook.Maths;
 using Skyhook.Graphics.Drivers;
+using IDeviceContext = Skyhook.Graphics.Drivers.IDeviceContext;
 
 namespace Skyhook.Graphics.Core.Objects
 {

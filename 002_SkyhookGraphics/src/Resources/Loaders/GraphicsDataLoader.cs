@@ -5,6 +5,8 @@ using Skyhook.Resources;
 namespace Skyhook.Graphics.Resources.Loaders {
 	/// <summary>
 	/// Common data loader for all graphics resources.
+	/// Base for loaders that read a named asset from the resource streams and bind it to the
+	/// device.
 	/// </summary>
 	/// <typeparam name="T"></typeparam>
 	public abstract class GraphicsDataLoader<T> : ResourceDataLoader<T> where T : GraphicsData {

@@ -3,6 +3,7 @@ using System.Drawing;
 using Skyhook.Maths;
 using Skyhook.Graphics.Core.Objects;
 using Skyhook.Graphics.Drivers;
+using IDeviceContext = Skyhook.Graphics.Drivers.IDeviceContext;
 
 namespace Skyhook.Graphics.Core.Drawers.Utils
 {
