@@ -40,13 +40,14 @@ namespace Skyhook.Graphics.Core.DirtyRegions
         }
 
         /// <summary>
-        /// Returns a shared array that the next call overwrites. OldWorldBound is only set in the
-        /// constructor, so index 0 stays the initial bound.
+        /// Returns a shared array that the next call overwrites: the bound at the previous call
+        /// and the current one, which becomes the old bound for the next call.
         /// </summary>
         public Rectangle[] GetDirtyRegions()
         {
             DirtyRegions[0] = OldWorldBound;
             DirtyRegions[1] = Object.WorldBound;
+            OldWorldBound = Object.WorldBound;
 
             IsDirty = false;
 
