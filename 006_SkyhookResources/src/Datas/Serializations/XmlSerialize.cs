@@ -526,8 +526,8 @@ namespace Skyhook.Resources.Datas.Serializations
         }
 
         /// <summary>
-        /// Only the lowercased CLR type name is returned; values from the markers are computed but
-        /// not returned. For example, type ItemData gives "itemdata".
+        /// The name the markers give, else the lowercased CLR type name. For example, type ItemData
+        /// without markers gives "itemdata".
         /// </summary>
         static private string GetNodeName(Type type, object data)
         {
@@ -552,7 +552,7 @@ namespace Skyhook.Resources.Datas.Serializations
                     attribute = Attribute.GetCustomAttribute(fieldinfo, typeof(XmlNodeName));
                     if (attribute != null)
                     {
-                        string name = fieldinfo.GetValue(data).ToString();
+                        nodename = fieldinfo.GetValue(data).ToString();
                     }
 
                     attribute = Attribute.GetCustomAttribute(fieldinfo, typeof(XmlNodeDataTypeName));
@@ -562,7 +562,7 @@ namespace Skyhook.Resources.Datas.Serializations
                     }
                 }
             }
-            return type.Name.ToLower();
+            return nodename ?? type.Name.ToLower();
         }
 
     }
