@@ -1,0 +1,7 @@
+namespace Skyhook.Tests
+{
+    public class Burn : UnitEffect
+    {
+        public Burn() { Kind = "burn"; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Skyhook.Tests
+{
+    public class Freeze : UnitEffect
+    {
+        public Freeze() { Kind = "freeze"; }
+    }
+}
