@@ -38,10 +38,9 @@ namespace Skyhook.Isometry
         // обрезать позицию объекта по краям мира
         private Point TrimPosition(Point position)
         {
-            // Clamps to [0, Width*TilePoints] inclusive; the maximum maps to tile Width by
-            // ConvertPositionToTile, one past the last tile.
-            position.X = Trims.Trim(position.X, World.MinimumX, World.MaximumX);
-            position.Y = Trims.Trim(position.Y, World.MinimumY, World.MaximumY);
+            // Clamps to the last point inside the world, Width*TilePoints - 1, on the last tile.
+            position.X = Trims.Trim(position.X, World.MinimumX, World.MaximumX - 1);
+            position.Y = Trims.Trim(position.Y, World.MinimumY, World.MaximumY - 1);
             return position;
         }
 
