@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Runtime.CompilerServices;
 
 using Skyhook.Collections;
 
@@ -7,6 +8,8 @@ namespace Skyhook
 {
     /// <summary>
     /// Профайлер
+    /// The game loop and the display threads measure at the same time, so every public method
+    /// holds the class lock.
     /// </summary>
     public static class Profiler
     {
@@ -33,11 +36,13 @@ namespace Skyhook
         /// <summary>
         /// Сбросить замер
         /// </summary>
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public static void ResetMeasure(string id) { Counts.Remove(id); Metrics.Remove(id); Average.Remove(id); Measures.Remove(id); }
 
         /// <summary>
         /// Начать замер
         /// </summary>
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public static void StartMeasure(string id)
         {
             float current = (float)Timer.Elapsed.TotalMilliseconds;
@@ -54,6 +59,7 @@ namespace Skyhook
         /// Закончить замер
         /// </summary>
         /// <param name="id">Идентификатор</param>
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public static void EndMeasure(string id)
         {
             float current = (float)Timer.Elapsed.TotalMilliseconds;
@@ -95,6 +101,7 @@ namespace Skyhook
         /// <summary>
         /// Обновить значение метрики.Может вызываться для новых идентификаторов и по своему усмотрению
         /// </summary>
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public static void UpdateMetric(string id, float value)
         {
             if (!Metrics.ContainsKey(id))
@@ -140,6 +147,7 @@ namespace Skyhook
         /// <summary>
         /// Получить среднее значение
         /// </summary>
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public static float GetLastAverage(string id)
         {
             // Unknown ids return 0 rather than throwing.
@@ -152,6 +160,7 @@ namespace Skyhook
         /// <summary>
         /// Получить последнее значение метрики
         /// </summary>
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public static float GetLast(string id)
         {
             if (Metrics.ContainsKey(id))
