@@ -64,6 +64,8 @@ namespace Skyhook.Graphics.Core
 		{
 			lock (DrawLock)
 			{
+				// A pass that began before the stop must not draw on the stopped drawer.
+				NeedToDraw = false;
 				Drawer.Stop();
 			}
 			base.OnStop();
