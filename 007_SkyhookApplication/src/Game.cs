@@ -59,10 +59,12 @@ namespace Skyhook.Application
             Loop = new GameLoop(Params.UpdatesPerSecond);
             Loop.OnUpdate += Update;
 
-            // Closing or destroying the window ends the loop.
+            // Closing or destroying the window ends the loop. A close only ends it: the window is
+            // disposed once the display has stopped, since frame handlers may still read it.
             DestroyFilter = new DestroyMessageFilter(Window);
             DestroyFilter.OnDestroyMessage += Loop.Stop;
             System.Windows.Forms.Application.AddMessageFilter(DestroyFilter);
+            Window.FormClosing += (sender, e) => e.Cancel = true;
         }
 
         private static IDeviceCreator GetDeviceCreator(string platform)
@@ -88,8 +90,8 @@ namespace Skyhook.Application
             Loop.Start();
 
             System.Windows.Forms.Application.RemoveMessageFilter(DestroyFilter);
-            InputEvents.Window = null;
             Display.Delete();
+            InputEvents.Window = null;
             Device.Release();
             Resources.Dispose();
             Window.Dispose();
