@@ -57,10 +57,15 @@ namespace Skyhook.Tests
         /// </summary>
         public Frame WaitFrame(Func<Frame, bool> condition)
         {
+            return WaitFrame(ScreenFile, condition);
+        }
+
+        public static Frame WaitFrame(string screen, Func<Frame, bool> condition)
+        {
             var timer = Stopwatch.StartNew();
             while (timer.ElapsedMilliseconds < 5000)
             {
-                var frame = Frame.Read(ScreenFile);
+                var frame = Frame.Read(screen);
                 if (frame != null && condition(frame))
                     return frame;
                 Thread.Sleep(10);

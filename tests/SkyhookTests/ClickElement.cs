@@ -1,0 +1,22 @@
+using System.Drawing;
+using Skyhook.GUIs;
+
+namespace Skyhook.Tests
+{
+    /// <summary>
+    /// A game's element that counts the right clicks routed to it.
+    /// </summary>
+    public class ClickElement : GUIElement
+    {
+        public int Clicks;
+
+        public ClickElement(GUI gui, GUIElement parent) : base(gui, parent)
+        {
+        }
+
+        public override void OnMouseRClick(Point position)
+        {
+            Clicks++;
+        }
+    }
+}
