@@ -6,9 +6,7 @@ cd "$(dirname "$0")"
 dotnet build Skyhook.sln -c Release -nologo -v q
 
 # Native stand-ins for kernel32 and the renderer driver (see stubs/).
-mkdir -p build/native
-gcc -shared -fPIC -O2 -o build/native/libkernel32.so stubs/kernel32.c -ldl
-gcc -shared -fPIC -O2 -o build/native/Skyhook.Graphics.Software.Drivers.DirectDraw.dll stubs/renderer.c
+stubs/build.sh
 export LD_LIBRARY_PATH="$PWD/build/native${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}"
 
 packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
