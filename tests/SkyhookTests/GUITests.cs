@@ -16,8 +16,8 @@ namespace Skyhook.Tests
         {
             string settings = GameTests.Settings();
             string folder = Path.GetDirectoryName(settings), data = Path.Combine(folder, "Data"), screen = Path.Combine(folder, "screen.ppm");
-            GraphicsFiles.SpriteList(data, "arrow", new[] { new Sprite(4, 4, Red) });
-            GraphicsFiles.SpriteList(data, "scroll", new[] { new Sprite(4, 4, Green) });
+            GraphicsFiles.SpriteList(data, "redsquare", new[] { new Sprite(4, 4, Red) });
+            GraphicsFiles.SpriteList(data, "greensquare", new[] { new Sprite(4, 4, Green) });
             GraphicsFiles.Font(data, "small", ('A', 5, new Sprite(4, 6, White)));
             var game = new Game(settings, new DisplayDescription { WorldLayers = 1, OverlayLayers = 1, WorldSize = new Size(1000, 500) });
             var gui = new TestGUI(game, 1);

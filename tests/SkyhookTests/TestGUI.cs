@@ -6,7 +6,7 @@ using Skyhook.GUIs.Controls;
 namespace Skyhook.Tests
 {
     /// <summary>
-    /// A game's GUI on a 160x120 screen: an arrow cursor over the middle, a scroll cursor and
+    /// A game's GUI on a 160x120 screen: a red cursor over the middle, a green one and
     /// scrolling on the right edge, a clickable corner and a label in a panel.
     /// </summary>
     public class TestGUI : GUI
@@ -23,8 +23,8 @@ namespace Skyhook.Tests
 
         protected override void RegisterCursorStates()
         {
-            Cursor.RegisterState(Arrow, "arrow");
-            Cursor.RegisterState(Scroll, "scroll");
+            Cursor.RegisterState(Arrow, "redsquare");
+            Cursor.RegisterState(Scroll, "greensquare");
         }
 
         protected override void SetDefaultCursorState()
