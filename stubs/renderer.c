@@ -167,12 +167,6 @@ void SurfaceDelete(Surface *surface)
     free(surface);
 }
 
-void SurfaceClearAll(Surface *surface, uint32_t color)
-{
-    for (int i = 0; i < surface->Width * surface->Height; i++)
-        surface->Pixels[i] = color;
-}
-
 void SurfaceClear(Surface *surface, uint32_t color, int x, int y, int width, int height)
 {
     int maxx = x + width, maxy = y + height;
@@ -182,6 +176,11 @@ void SurfaceClear(Surface *surface, uint32_t color, int x, int y, int width, int
             surface->Pixels[py * surface->Width + px] = color;
 }
 
+void SurfaceClearAll(Surface *surface, uint32_t color)
+{
+    SurfaceClear(surface, color, 0, 0, surface->Width, surface->Height);
+}
+
 void SurfaceCopyAll(Surface *source, Surface *destination)
 {
     memcpy(destination->Pixels, source->Pixels,
@@ -189,7 +188,7 @@ void SurfaceCopyAll(Surface *source, Surface *destination)
 }
 
 /* Copies rows with memmove, in the order that keeps an overlapping source intact. */
-static void CopyRectangle(Surface *source, Surface *destination, int srcx, int srcy, int destx, int desty, int width, int height)
+void SurfaceCopy(Surface *source, Surface *destination, int srcx, int srcy, int destx, int desty, int width, int height)
 {
     int cut;
     if ((cut = Max(-srcx, -destx)) > 0) { srcx += cut; destx += cut; width -= cut; }
@@ -207,14 +206,9 @@ static void CopyRectangle(Surface *source, Surface *destination, int srcx, int s
     }
 }
 
-void SurfaceCopy(Surface *source, Surface *destination, int srcx, int srcy, int destx, int desty, int width, int height)
-{
-    CopyRectangle(source, destination, srcx, srcy, destx, desty, width, height);
-}
-
 void SurfaceMove(Surface *surface, int srcx, int srcy, int destx, int desty, int width, int height)
 {
-    CopyRectangle(surface, surface, srcx, srcy, destx, desty, width, height);
+    SurfaceCopy(surface, surface, srcx, srcy, destx, desty, width, height);
 }
 
 /* Bresenham line, plotted only inside the band and the surface. */
