@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using Skyhook.Application;
 using Skyhook.Graphics;
 using Skyhook.Input;
@@ -34,17 +35,25 @@ namespace Skyhook.Tests
             Assert.Equal(new Size(160, 120), game.Window.ClientSize);
             Assert.Equal(new Size(160, 120), game.Device.Viewport);
 
+            // A loop pass that is behind runs several ticks, and it finishes after a close; no
+            // pass may begin after it.
+            bool closed = false;
+            int passesafterclose = 0;
+            game.Loop.OnBeginTick += () => passesafterclose += closed ? 1 : 0;
             game.Logic = new TickLogic(tick =>
             {
                 if (tick == 10)
+                {
+                    closed = true;
                     game.Window.Close();
+                }
             });
             game.Run();
 
             var ticks = ((TickLogic)game.Logic).Ticks;
-            Assert.Equal(-1, ticks[0]);
-            Assert.Equal(10, ticks[ticks.Count - 1]);
-            Assert.Equal(12, ticks.Count);
+            Assert.Equal(Enumerable.Range(-1, ticks.Count), ticks);
+            Assert.Contains(10, ticks);
+            Assert.Equal(0, passesafterclose);
             Assert.True(game.Window.IsDisposed);
             Assert.True(File.Exists(Path.Combine(Path.GetDirectoryName(settings), "screen.ppm")));
         }
