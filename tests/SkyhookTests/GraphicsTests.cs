@@ -97,6 +97,24 @@ namespace Skyhook.Tests
         }
 
         [Fact]
+        public void BackgroundLayerShowsHidesAndDeletesWhileDrawing()
+        {
+            using (var h = new DisplayHarness(Tiles, ThreeLayers()))
+            {
+                h.Display.StartDraw();
+                Assert.NotNull(h.WaitFrame(f => true));
+                var sprite = h.Display.Factory.CreateSprite(h.Load<SpriteList>("tiles"), new Point(4, 4), 0, 0, 0);
+                IImage image = h.Display.Factory.CreateImage(h.Load<Image>("picture"), new Point(40, 4), 0);
+                sprite.Show();
+                image.Show();
+                Assert.NotNull(h.WaitFrame(f => f[4, 4] == Red && f[40, 4] == White));
+                sprite.Hide();
+                image.Delete();
+                Assert.NotNull(h.WaitFrame(f => f[4, 4] == Black && f[40, 4] == Black));
+            }
+        }
+
+        [Fact]
         public void DeeperSpriteIsDrawnOverTheOther()
         {
             using (var h = new DisplayHarness(Tiles, ThreeLayers()))
@@ -220,9 +238,6 @@ namespace Skyhook.Tests
                 var background = h.Display.Factory.CreateSprite(tiles, new Point(8, 32), 0, 0, 0);
                 background.Show();
                 h.Display.Factory.CreateSprite(tiles, new Point(30, 10), 1, 0, 1).Show();
-                // Showing does not mark the background dirty, so the worker takes these commands
-                // before the first frame redraws the whole background.
-                Thread.Sleep(100);
                 h.Display.StartDraw();
                 Assert.NotNull(h.WaitFrame(f => f[8, 32] == Red && f[30, 10] == Green));
 

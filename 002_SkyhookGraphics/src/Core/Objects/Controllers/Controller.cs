@@ -69,12 +69,14 @@ namespace Skyhook.Graphics.Core.Objects.Controllers
       Culler.Add(Object);
 
       Dirty.Activate();
+      Dirty.OnBoundChanged(Object);
     }
 
     public override void Hide()
     {
       Culler.Remove(Object);
 
+      Dirty.OnBoundChanged(Object);
       Dirty.Dectivate();
     }
 
