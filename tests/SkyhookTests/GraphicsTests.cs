@@ -84,6 +84,10 @@ namespace Skyhook.Tests
                 Assert.NotNull(h.WaitFrame(f => f[20, 20] == Blue));
                 Assert.Equal(2, sprite.FrameBlocksCount);
                 Assert.Equal(1, sprite.FramesCount);
+                // A block change restarts at frame 0, so frame 1 of the old block is sent again.
+                sprite.FrameBlock = 0;
+                sprite.Frame = 1;
+                Assert.NotNull(h.WaitFrame(f => f[20, 20] == Green));
 
                 sprite.Hide();
                 Assert.NotNull(h.WaitFrame(f => f[20, 20] == Black && f[40, 4] == White));

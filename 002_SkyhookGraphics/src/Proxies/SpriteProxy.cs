@@ -37,6 +37,7 @@ namespace Skyhook.Graphics.Proxies
                 {
                     Operator.SpriteBlock(UID, Type, value);
                     _Block = value;
+                    _Frame = 0;
                 }
             }
         }
