@@ -138,16 +138,19 @@ namespace Skyhook.Tests
             frames.Attach(target);
             frames.Initialize(3, 4);
 
-            // Four steps over 400: frames 3, 4, then wrapped in the block of five to 0 and 1.
+            // Four steps over 400: frames 3, 4, then wrapped in the block of five to 0 and 1, which
+            // is shown until the whole duration is over.
             Assert.True(frames.Start(0, 400, 4, false));
             Assert.Equal(3, target.Frame);
             Assert.True(frames.Animate(150));
             Assert.Equal(4, target.Frame);
             Assert.True(frames.Animate(299));
             Assert.Equal(0, target.Frame);
-            Assert.False(frames.Animate(300));
+            Assert.True(frames.Animate(300));
             Assert.Equal(1, target.Frame);
+            Assert.True(frames.IsAnimating);
             Assert.False(frames.Animate(1000));
+            Assert.False(frames.IsAnimating);
             Assert.Equal(1, target.Frame);
 
             Assert.True(frames.Start(0, 400, 4, true));

@@ -159,6 +159,7 @@ namespace Skyhook.Tests
                 // Played once through its block at 5 fps, then removed.
                 h.Display.Factory.CreateAnimationOnce(tiles, new Point(30, 30), 1, 0, 5);
                 Assert.NotNull(h.WaitFrame(f => f[30, 30] == Red));
+                Assert.NotNull(h.WaitFrame(f => f[30, 30] == Green));
                 Assert.NotNull(h.WaitFrame(f => f[30, 30] == Black));
                 Thread.Sleep(300);
                 Assert.Equal(Black, h.WaitFrame(f => true)[30, 30]);

@@ -53,7 +53,8 @@ namespace Skyhook.Graphics.Core.Objects.Controllers.Animators
     }
 
     /// <summary>
-    /// Returns whether steps remain; times before the start count as still animating.
+    /// Returns whether steps remain or the last step's share of the duration is not over; times
+    /// before the start count as still animating.
     /// </summary>
     public bool Animate(int santiframe)
     {
@@ -65,15 +66,16 @@ namespace Skyhook.Graphics.Core.Objects.Controllers.Animators
       // Steps due at this time, plus one for the first step at start; e.g. start 0, 4 steps over
       // 400, at 150: 150*4/400 = 1, minus (0 - 1) gives 2.
       int stepstodo = (santiframe - StartSantiFrame) * StepsTotal / Duration - (StepsDone - 1);
-      // Capped so StepsDone never exceeds StepsTotal.
-      stepstodo = Math.Min(stepstodo, StepsTotal - StepsDone);
+      // Capped at one past StepsTotal, which is reached when the last step's share of the
+      // duration is over.
+      stepstodo = Math.Min(stepstodo, StepsTotal + 1 - StepsDone);
 
       StepsDone += stepstodo;
 
       // Steps are applied as an absolute count, so skipped frames cost nothing extra.
-      DoSteps(StepsDone);
+      DoSteps(Math.Min(StepsDone, StepsTotal));
 
-      if (Loop && StepsDone == StepsTotal)
+      if (Loop && StepsDone >= StepsTotal)
       {
         return Reset(santiframe, StartSantiFrame + Duration);
       }
@@ -85,7 +87,7 @@ namespace Skyhook.Graphics.Core.Objects.Controllers.Animators
     {
       get
       {
-        return StepsDone < StepsTotal;
+        return StepsDone > 0 && StepsDone <= StepsTotal;
       }
     }
 
