@@ -59,6 +59,7 @@ namespace Skyhook.Tests
 
                 var error = Assert.Throws<Exception>(() => h.Load<SpriteList>("nothing"));
                 Assert.Contains("nothing", error.Message);
+                Assert.Contains("nothing", Assert.Throws<Exception>(() => h.Load<Image>("nothing")).Message);
             }
         }
 

@@ -31,7 +31,7 @@ namespace Skyhook.Graphics.Resources {
 		/// </summary>
 		/// <returns></returns>
 		public override bool IsNull() {
-			return SpriteList == null;
+			return SpriteList == null || SpriteList.IsNull();
 		}
 
 		/// <summary>
