@@ -140,7 +140,8 @@ void BrightnessFilterDraw(const BrightnessFilterData *filter, Surface *surface, 
         {
             float u = width > 1 ? (float)(px - left) / (width - 1) : 0;
             float v = height > 1 ? (float)(py - top) / (height - 1) : 0;
-            float value = (v1 * (1 - u) + v2 * u) * (1 - v) + (v3 * (1 - u) + v4 * u) * v;
+            float upper = v1 + (v2 - v1) * u, lower = v3 + (v4 - v3) * u;
+            float value = upper + (lower - upper) * v;
             uint32_t *pixel = &surface->Pixels[py * surface->Width + px];
             uint32_t result = *pixel & 0xff000000u;
             for (int shift = 0; shift <= 16; shift += 8)

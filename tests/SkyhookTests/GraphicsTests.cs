@@ -204,7 +204,7 @@ namespace Skyhook.Tests
             {
                 GraphicsFiles.Font(folder, "small", ('A', 5, new Sprite(4, 6, White)));
                 GraphicsFiles.Png(folder, "health", 4, Red, Green, Blue);
-                GraphicsFiles.Png(folder, "picture", 16, Enumerable.Repeat(White, 12).ToArray());
+                GraphicsFiles.Png(folder, "picture", 16, Enumerable.Repeat(0xFF404040, 12).ToArray());
                 GraphicsFiles.Mask(folder, "shade", 16, 8);
             }, ThreeLayers()))
             {
@@ -218,11 +218,11 @@ namespace Skyhook.Tests
                 line.Show();
                 factory.CreateLineStatic(unchecked((int)Red), new Point(30, 2), new Point(30, 12), 2);
                 factory.CreateImageStatic(h.Load<Image>("picture"), new Point(40, 40), 1);
-                factory.CreateBrightnessFilterStatic(h.Load<BrightnessFilter>("shade"), new Point(40, 40), 2, 64, 64, 64, 64);
+                factory.CreateBrightnessFilterStatic(h.Load<BrightnessFilter>("shade"), new Point(40, 40), 2, 255, 255, 255, 255);
                 Assert.NotNull(h.WaitFrame(f => f[2, 2] == White && f[8, 2] == Black
                     && f[2, 20] == Red && f[6, 22] == Blue && f[7, 20] == Black
                     && f[10, 40] == Green && f[30, 12] == Red
-                    && f[45, 44] == 0xFF808080 && f[45, 50] == White));
+                    && f[45, 44] == 0xFF808080 && f[45, 50] == 0xFF404040));
 
                 text.Content = Text("AA");
                 bar.Width = 10;
