@@ -98,6 +98,8 @@ namespace Skyhook.Tests
             Assert.Equal(32.5f, Profiler.GetLastAverage("test.metric"), 3);
             Assert.Equal(62f, Profiler.GetLast("test.metric"));
 
+            Profiler.StartMeasure("test.open");
+            Assert.Equal(0f, Profiler.GetLast("test.open"));
             Assert.Equal(0f, Profiler.GetLastAverage("test.unknown"));
             Assert.Equal(0f, Profiler.GetLast("test.unknown"));
         }

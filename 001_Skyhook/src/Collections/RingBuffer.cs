@@ -34,6 +34,8 @@ namespace Skyhook.Collections
 
         public T Last()
         {
+            if (Count == 0)
+                return default(T);
             return Items[(First + Count - 1) % Items.Length];
         }
     }
