@@ -97,7 +97,8 @@ namespace Skyhook.Isometry
             // обновить состояния всех объектов
             foreach (IsoObject obj in Objects)
             {
-                obj.Update();
+                if (!ObjectsForRemove.Contains(obj))
+                    obj.Update();
             }
 
             // убрать объекты, помеченные для удаления

@@ -54,6 +54,7 @@ namespace Skyhook.Tests
             scene.Update(2);
             scene.Update(3);
             Assert.Equal(2, walker.Updates);
+            Assert.Equal(1, other.Updates);
             Assert.Equal("remove", view.Events[view.Events.Count - 1]);
             Assert.Equal(1, scene.ObjectsCount);
         }
