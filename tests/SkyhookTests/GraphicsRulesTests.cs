@@ -157,6 +157,7 @@ namespace Skyhook.Tests
             Assert.True(frames.Animate(-10));
             Assert.True(frames.Animate(399));
             Assert.Equal(1, target.Frame);
+            Assert.True(frames.IsAnimating);
             Assert.True(frames.Animate(400));
             Assert.Equal(3, target.Frame);
             Assert.True(frames.Animate(550));

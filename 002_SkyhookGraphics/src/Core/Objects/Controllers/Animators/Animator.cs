@@ -87,7 +87,7 @@ namespace Skyhook.Graphics.Core.Objects.Controllers.Animators
     {
       get
       {
-        return StepsDone > 0 && StepsDone <= StepsTotal;
+        return StepsTotal > 0 && StepsDone <= StepsTotal;
       }
     }
 
