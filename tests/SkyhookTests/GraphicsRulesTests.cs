@@ -57,6 +57,15 @@ namespace Skyhook.Tests
             culler.Remove(spanning);
             Assert.Empty(Select(culler, new Rectangle(-64, 0, 64, 40), 3));
             Assert.Equal(new[] { far }, Select(culler, new Rectangle(32, 64, 8, 8), 4).FindAll(o => o == far));
+
+            // A view past both edges of the last row takes just that row's cells.
+            Assert.Equal(2, Select(culler, new Rectangle(-100, 70, 300, 40), 5).Count);
+            // A line's new end relinks it to the cells it now reaches.
+            far.PutEnd(new Point(-60, 5));
+            Assert.Equal(new[] { far }, Select(culler, new Rectangle(-64, 0, 8, 8), 6));
+            // Removing an object that was never stored leaves the others in place.
+            culler.Remove(Line(0, 0, 2, 2));
+            Assert.Equal(2, Select(culler, new Rectangle(32, 64, 32, 32), 7).Count);
         }
 
         [Fact]

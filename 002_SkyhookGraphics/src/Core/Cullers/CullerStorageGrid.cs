@@ -158,6 +158,9 @@ namespace Skyhook.Graphics.Core.Cullers
         void ClearCells(T obj)
         {
             var data = obj.StorageData as CullerStorageGridData<T>;
+            // An object that was never stored here (zero size when added) has no cells to clear.
+            if (data == null)
+                return;
 
             var list = data.CellsConnected;
             
@@ -324,13 +327,18 @@ namespace Skyhook.Graphics.Core.Cullers
             int x2 = CurrentX + CurrentWidth;
             int y2 = CurrentY + CurrentHeight;
 
-            // Clamping is done after x2 and y2 are taken, so cutting the start does not shrink the
-            // width.
+            // Cutting the start shrinks the size by as much, so the range still ends at x2 and y2.
             if (CurrentX < 0)
+            {
+                CurrentWidth += CurrentX;
                 CurrentX = 0;
+            }
 
             if (CurrentY < 0)
+            {
+                CurrentHeight += CurrentY;
                 CurrentY = 0;
+            }
 
             if (x2 > CellsCountX)
                 CurrentWidth -= x2 - CellsCountX;

@@ -32,6 +32,7 @@ namespace Skyhook.Graphics.Core.Objects
         public void PutEnd(Point endposition)
         {
             EndPositionShift = endposition.Substract(Position);
+            UpdateAllBounds();
         }
 
         /// <summary>
