@@ -134,8 +134,7 @@ namespace Skyhook.Graphics.Software
 		}
 
 		/// <summary>
-		/// The clip list is held by reference, not copied, and SurfaceDrawCommand may add bands to
-		/// it, so callers should not reuse it for another draw in the same frame.
+		/// The clip list is held by reference until EndDraw, which copies it into the draw command.
 		/// </summary>
 		public IDeviceContext BeginDraw(IDeviceSurface target, List<Rectangle> cliprects)
 		{

@@ -79,7 +79,10 @@ namespace Skyhook.Graphics.Software
 			var cliprects = context.ClipRects;
 			var command = Commands.New<SurfaceDrawCommand>();
 			command.Surface = context.Target;
-			command.ClipRects = cliprects;
+			// Copied into the command's own list, so the bands it adds stay out of the caller's list,
+			// which the display reads again on its own thread.
+			command.ClipRects.Clear();
+			command.ClipRects.AddRange(cliprects);
 			command.Items = context.Items;
 			command.Drawer = Drawer;
 			Worker.Messages.Send(command);

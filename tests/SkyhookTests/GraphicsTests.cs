@@ -138,6 +138,18 @@ namespace Skyhook.Tests
         }
 
         [Fact]
+        public void ScreenSplitIntoBandsIsDrawnWhole()
+        {
+            // 53 rows go to three drawing workers as bands of 17, 18 and 18 rows.
+            using (var h = new DisplayHarness(Tiles, ThreeLayers(), 64, 53))
+            {
+                h.Display.Factory.CreateSprite(h.Load<SpriteList>("tiles"), new Point(4, 30), 1, 0, 0).Show();
+                h.Display.StartDraw();
+                Assert.NotNull(h.WaitFrame(f => f[4, 33] == Red && f[4, 34] == Red && f[4, 35] == Red));
+            }
+        }
+
+        [Fact]
         public void AnimationsPlayStopAndPlayOnce()
         {
             using (var h = new DisplayHarness(Tiles, ThreeLayers()))

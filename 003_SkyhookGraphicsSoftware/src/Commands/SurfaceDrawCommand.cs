@@ -26,7 +26,7 @@ namespace Skyhook.Graphics.Software.Commands
 						ClipRects[0] = new Rectangle(rect.X, rect.Y, rect.Width, rect.Height / parallel);
 						for (var j = 1; j < parallel - 1; j++)
 						{
-							ClipRects.Add(new Rectangle(rect.X, rect.Y + j * rect.Height / parallel, rect.Width, rect.Height / parallel));
+							ClipRects.Add(new Rectangle(rect.X, rect.Y + j * rect.Height / parallel, rect.Width, (j + 1) * rect.Height / parallel - j * rect.Height / parallel));
 						}
 						// The last band takes the leftover rows. For height 100 split three ways,
 						// the bands are 33, 33 and 34 rows, starting at 0, 33 and 66.
