@@ -111,13 +111,12 @@ namespace Skyhook.GUIs
         {
             foreach (GUIElement child in Children)
             {
-                // Only children under the pointer get the move passed further down the tree.
-                if (child.Bound.Contains(position))
+                // Children under the pointer, or that it has just left, get the move passed further
+                // down the tree, so their own children see the pointer leave too.
+                if (child.Bound.Contains(position) || child.Bound.Contains(PreviousMousePosition))
                     child.OnMouseMove(position);
 
-                // Rollover state comes from this element's previous pointer position, which is
-                // updated only when this element receives a move, so it can be stale after the
-                // pointer leaves and returns.
+                // Rollover state comes from this element's previous pointer position.
                 if (child.Bound.Contains(PreviousMousePosition))
                 {
                     if (!child.Bound.Contains(position))

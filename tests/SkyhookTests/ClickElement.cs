@@ -4,11 +4,11 @@ using Skyhook.GUIs;
 namespace Skyhook.Tests
 {
     /// <summary>
-    /// A game's element that counts the right clicks routed to it.
+    /// A game's element that counts the right clicks and rollovers routed to it.
     /// </summary>
     public class ClickElement : GUIElement
     {
-        public int Clicks;
+        public int Clicks, RollOvers, RollOuts;
 
         public ClickElement(GUI gui, GUIElement parent) : base(gui, parent)
         {
@@ -18,5 +18,9 @@ namespace Skyhook.Tests
         {
             Clicks++;
         }
+
+        public override void OnMouseRollOver() { RollOvers++; }
+
+        public override void OnMouseRollOut() { RollOuts++; }
     }
 }

@@ -3,6 +3,7 @@ using System.IO;
 using System.Threading;
 using Skyhook.Application;
 using Skyhook.Graphics;
+using Skyhook.GUIs;
 using Xunit;
 using static Skyhook.Tests.DisplayHarness;
 using Sprite = Skyhook.Tests.GraphicsFiles.Sprite;
@@ -49,6 +50,13 @@ namespace Skyhook.Tests
             Assert.Equal(new Point(50, 60), gui.Title.Position);
             Assert.Equal(5, gui.Title.Depth);
             Assert.NotNull(WaitFrame(screen, f => f[50, 60] == White && f[10, 10] == Black));
+
+            // A child left along with its parent rolls out, and over again on coming straight back.
+            var root = new GUIElement(gui, null);
+            var child = new ClickElement(gui, new GUIElement(gui, root) { Size = new Size(50, 50) }) { Position = new Point(10, 10), Size = new Size(10, 10) };
+            foreach (var position in new[] { new Point(15, 15), new Point(70, 70), new Point(15, 15) })
+                root.OnMouseMove(position);
+            Assert.Equal(new[] { 2, 1 }, new[] { child.RollOvers, child.RollOuts });
 
             game.Logic = new TickLogic(tick => game.Window.Close());
             game.Run();
