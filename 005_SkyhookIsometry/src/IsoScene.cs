@@ -95,7 +95,8 @@ namespace Skyhook.Isometry
             Tick = tick;
 
             // обновить состояния всех объектов
-            foreach (IsoObject obj in Objects)
+            // A copy is walked, so objects created during an update join from the next tick.
+            foreach (IsoObject obj in new List<IsoObject>(Objects))
             {
                 if (!ObjectsForRemove.Contains(obj))
                     obj.Update();

@@ -24,17 +24,18 @@ namespace Skyhook.Isometry
         internal void ConnectToObject(IsoObjectStatic obj, IsoScreenPosition position)
         {
             Position = position;
-            // Only views already in Views at this point get the screen position.
-            foreach (var view in Views)
-            {
-                view.ConnectToPosition(Position);
-            }
 
             obj.OnInitialPut += InitialPut;
             obj.OnPut += Put;
             obj.OnRemove += Remove;
             // The subclass hook runs after the events are subscribed.
             ConnectToObject(obj);
+
+            // Views added in the hook get the screen position too.
+            foreach (var view in Views)
+            {
+                view.ConnectToPosition(Position);
+            }
         }
 
         private void InitialPut(System.Drawing.Point position)

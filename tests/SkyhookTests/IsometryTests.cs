@@ -57,6 +57,12 @@ namespace Skyhook.Tests
             Assert.Equal(1, other.Updates);
             Assert.Equal("remove", view.Events[view.Events.Count - 1]);
             Assert.Equal(1, scene.ObjectsCount);
+
+            // A walker may create another one in its update.
+            var parent = scene.CreateObjectTile<Walker>(new Point(1, 1), "walker");
+            parent.CreateOnUpdate = true;
+            scene.Update(4);
+            Assert.Equal(3, scene.ObjectsCount);
         }
 
         [Fact]
