@@ -4,6 +4,7 @@ using System.IO;
 using System.Xml;
 using Skyhook.Resources.Datas;
 using Skyhook.Resources.Datas.Serializations;
+using Skyhook.Xml;
 using Xunit;
 
 namespace Skyhook.Tests
@@ -35,6 +36,7 @@ namespace Skyhook.Tests
   </unit>
   <unit type=""knight"" hp=""99""/>
   <unit type=""scout"" hp=""12""/>
+  <unit hp=""5""/>
 </data>";
 
         static string WriteDefinitions()
@@ -78,7 +80,7 @@ namespace Skyhook.Tests
             Assert.True(bow.Ranged);
             Assert.Equal(2, Configuration.GetDataCollection<UnitData>().Values.Length);
 
-            // The second knight is logged and the first one kept.
+            // The second knight and the unit without a type are logged; the first knight is kept.
             Assert.Equal(30, knight.HitPoints);
             Assert.Contains("knight", log);
             Assert.Equal(3, knight.Speed);
@@ -104,7 +106,7 @@ namespace Skyhook.Tests
         public void DefinitionsLoadFromOneDocument()
         {
             string file = Path.Combine(TestFolder.Create(), "extra.xml");
-            File.WriteAllText(file, "<data><weapon type=\"axe\" damage=\"9\"/></data>");
+            File.WriteAllText(file, "<data><weapon type=\"axe\" damage=\"9\"/><weapon damage=\"1\"/></data>");
 
             Configuration.LoadFromDocument<WeaponData>(file);
 
@@ -130,6 +132,11 @@ namespace Skyhook.Tests
             Assert.Equal(knight.Spares, copy.Spares);
             Assert.Equal(knight.Abilities.ConvertAll(a => a.Name + a.Level), copy.Abilities.ConvertAll(a => a.Name + a.Level));
             Assert.Equal(knight.Portrait.File, copy.Portrait.File);
+            Assert.Equal(knight.Path, copy.Path);
+
+            // With alwaysadd an empty value is written too: null as an empty attribute.
+            node.AddAttributeAndSetValue("title", (string)null, true);
+            Assert.Equal("", node.Attributes["title"].Value);
 
             // UnitEffect is marked [XmlNodeName("effect")]: written and found under that name.
             Assert.Equal(2, node.SelectNodes("effect").Count);

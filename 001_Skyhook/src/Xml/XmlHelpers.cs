@@ -31,8 +31,8 @@ namespace Skyhook.Xml
             {
                 node.Attributes.Append(node.OwnerDocument.CreateAttribute(attrname));
                 // Values are lower-cased. true is written as "true", which Convert.ChangeType
-                // reads back, while string values lose their case.
-                node.Attributes[attrname].Value = attr.ToString().ToLower();
+                // reads back, while string values lose their case. A null value is written empty.
+                node.Attributes[attrname].Value = attr == null ? "" : attr.ToString().ToLower();
             }
 
             if (!alwaysadd && !isnull)

@@ -62,7 +62,8 @@ namespace Skyhook.Resources.Datas.Factories
                 {
                     string type = Serialize.SelectDataTypeFromXmlNode(datanode);
 
-                    if (!datadictionary[type].IsLoaded)
+                    // A node without a type was logged and dropped by the create pass.
+                    if (type != null && !datadictionary[type].IsLoaded)
                     {
                         Serialize.LoadDataFromXmlNode(datanode, datadictionary[type]);
 
@@ -100,7 +101,7 @@ namespace Skyhook.Resources.Datas.Factories
                 string type = Serialize.SelectDataTypeFromXmlNode(datanode);
 
                 // Same precondition as LoadFromCache: the type must already be in datadictionary.
-                if(!datadictionary[type].IsLoaded)
+                if(type != null && !datadictionary[type].IsLoaded)
                 {
                     Serialize.LoadDataFromXmlNode(datanode, datadictionary[type]);
 

@@ -184,6 +184,24 @@ namespace Skyhook.Resources.Datas.Serializations
                         node.AppendChild(Serialize(item, xmldoc, ((XmlSerializeSingleChildNode)attribute).Name));
                     }
                 }
+
+                attribute = Attribute.GetCustomAttribute(fieldinfo, typeof(XmlNodesList));
+                if (attribute != null)
+                {
+                    // Written as Deserialize reads them: Point entries under a wrapper element named
+                    // by the marker, e.g. <points><point x="3" y="1"/></points>.
+                    string name = ((XmlNodesList)attribute).Name;
+                    XmlNode listnode = name == null ? node : node.AppendChild(xmldoc.CreateNode(XmlNodeType.Element, name, ""));
+                    foreach (object item in (IList)fieldinfo.GetValue(data))
+                    {
+                        if (item is Point p)
+                        {
+                            XmlNode pointnode = listnode.AppendChild(xmldoc.CreateNode(XmlNodeType.Element, GetNodeName(typeof(Point), null), ""));
+                            AddAttributeAndSetValue(pointnode, "x", p.X);
+                            AddAttributeAndSetValue(pointnode, "y", p.Y);
+                        }
+                    }
+                }
             }
             return node;
         }
