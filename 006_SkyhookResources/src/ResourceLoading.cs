@@ -20,6 +20,9 @@ namespace Skyhook.Resources
         public override ResourceBase Load(string assetname)
         {
             V data = DataLoader.Load(assetname);
+            // Missing data gives the null sentinel, so the next loader is tried.
+            if (data == null || data.IsNull())
+                return ResourceBase.Null;
 
             T resource = new T();
             // The UID is the asset name as passed in, which the factory has already lower-cased.

@@ -70,7 +70,7 @@ namespace Skyhook.Resources
             {
                 byte[] data = null;
 
-                using (FileStream fs = new FileStream(FileMapping[assetname], FileMode.Open))
+                using (FileStream fs = new FileStream(FileMapping[assetname], FileMode.Open, FileAccess.Read))
                 {
                     BinaryReader br = new BinaryReader(fs);
                     // The cast to int limits files to about 2 GB.

@@ -78,6 +78,9 @@ namespace Skyhook.Tests
 
             Assert.True(streams.Contains("PLAIN.bin"));
             Assert.Equal(content, ((MemoryStream)streams.OpenStream("plain.bin")).ToArray());
+            // Only reading is asked for, so a file held open elsewhere for reading alone opens too.
+            using (new FileStream(Path.Combine(folder, "plain.bin"), FileMode.Open, FileAccess.Read, FileShare.Read))
+                Assert.Equal(content, ((MemoryStream)streams.OpenStream("plain.bin")).ToArray());
             Assert.Equal(content, ((MemoryStream)streams.CreateGZipStream("packed.gz")).ToArray());
             Assert.Throws<Exception>(() => streams.OpenStream("absent.bin"));
         }

@@ -17,7 +17,7 @@ namespace Skyhook.Tests
         {
             Calls++;
             if (!Resources.Streams.Contains(assetname + Extension))
-                return new TextData();
+                return null;
             using (var reader = new StreamReader(Resources.Streams.OpenStream(assetname + Extension)))
                 return new TextData { Text = reader.ReadToEnd() };
         }
