@@ -158,9 +158,8 @@ namespace Skyhook.Graphics.Proxies
                 // Unsubscribing before pooling keeps a reused proxy from carrying this handler
                 // twice.
                 obj.OnDelete -= DeleteSprite;
-                // ImageProxy objects also land here; the cast yields null if obj is not a
-                // SpriteProxy.
-                Objects.Delete<SpriteProxy>(obj as SpriteProxy);
+                // ImageProxy objects also land here; each goes back to the pool of its own type.
+                Objects.Delete(obj);
             }
         }
 

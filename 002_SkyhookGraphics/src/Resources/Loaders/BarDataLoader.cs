@@ -32,7 +32,7 @@ namespace Skyhook.Graphics.Resources.Loaders
 
             using (var stream = streams.OpenStream(assetname))
             {
-                var bm = new Bitmap(stream);
+                using var bm = new Bitmap(stream);
                 data.Pattern = new int[bm.Height];
                 var bd = bm.LockBits(new Rectangle(Point.Empty, bm.Size), ImageLockMode.ReadOnly,
                     PixelFormat.Format32bppArgb);

@@ -39,7 +39,7 @@ namespace Skyhook.Graphics.Resources.Loaders
 
             using (var stream = streams.OpenStream(assetname))
             {
-                var bm = new Bitmap(stream);
+                using var bm = new Bitmap(stream);
                 image.Size = bm.Size;
                 // Each row takes Width+2 ints: a header with the width in the upper 16 bits, the
                 // pixels, then a trailing zero. For example, a 3x2 image needs 10 ints, and row 1
