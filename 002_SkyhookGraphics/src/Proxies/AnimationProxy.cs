@@ -1,5 +1,6 @@
 using System;
 using Skyhook.Graphics.Core;
+using Skyhook.Graphics.Core.Commands;
 
 namespace Skyhook.Graphics.Proxies {
 
@@ -9,21 +10,21 @@ namespace Skyhook.Graphics.Proxies {
     class AnimationProxy : SpriteProxy, IAnimation {
 
 		public AnimationProxy() {
-			Type = 2;
+			Type = DisplayCommandTypes.Animation;
 		}
 
 		/// <summary>
 		/// The sync form takes a length in ticks, while StartFrameAnimation takes a frame rate.
 		/// </summary>
 		public void StartFrameAnimationSync(int framefrom, int frames, int durationticks, bool loop) {
-			FrameAnimationInfo FAI = new FrameAnimationInfo {
+			FrameAnimationInfo info = new FrameAnimationInfo {
 				FrameFrom = framefrom,
 				Frames = frames,
 				Duration = durationticks,
 				Loop = loop
 			};
 
-			Operator.AnimationStartFrameSync(UID, FAI);
+			Operator.AnimationStartFrameSync(UID, info);
 		}
 
 		public void StartFrameAnimationSync(int durationticks, bool loop) {
@@ -32,14 +33,14 @@ namespace Skyhook.Graphics.Proxies {
 		}
 
 		public void StartFrameAnimation(int framefrom, int frames, int fps, bool loop) {
-			FrameAnimationInfo FAI = new FrameAnimationInfo {
+			FrameAnimationInfo info = new FrameAnimationInfo {
 				FrameFrom = framefrom,
 				Frames = frames,
 				FPS = fps,
 				Loop = loop
 			};
 
-			Operator.AnimationStartFrame(UID, FAI);
+			Operator.AnimationStartFrame(UID, info);
 		}
 
 		public void StartFrameAnimation(int fps, bool loop) {

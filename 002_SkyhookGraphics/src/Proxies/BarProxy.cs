@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using Skyhook.Graphics.Core;
+using Skyhook.Graphics.Core.Commands;
 using Skyhook.Graphics.Resources;
 
 namespace Skyhook.Graphics.Proxies {
@@ -10,7 +11,7 @@ namespace Skyhook.Graphics.Proxies {
 		int _Width;
 
 		public BarProxy() {
-			Type = 4;
+			Type = DisplayCommandTypes.Bar;
 		}
 
 		public void Initialize(int uid, DisplayOperator op, Bar bar, Point position, int layer, int width) {

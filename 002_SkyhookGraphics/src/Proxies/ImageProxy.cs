@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using Skyhook.Graphics.Core;
+using Skyhook.Graphics.Core.Commands;
 using Skyhook.Graphics.Resources;
 using Image = Skyhook.Graphics.Resources.Image;
 
@@ -10,7 +11,7 @@ namespace Skyhook.Graphics.Proxies {
 		Image Image;
 
 		public ImageProxy() {
-			Type = 1;
+			Type = DisplayCommandTypes.Sprite;
 		}
 
 		public void Initialize(int uid, DisplayOperator op, Image image, Point position, int layer) {

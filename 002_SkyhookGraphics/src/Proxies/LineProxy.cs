@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using Skyhook.Graphics.Core;
+using Skyhook.Graphics.Core.Commands;
 using Skyhook.Maths;
 
 namespace Skyhook.Graphics.Proxies {
@@ -11,7 +12,7 @@ namespace Skyhook.Graphics.Proxies {
 
 		public LineProxy() {
 			// Type numbers tag each proxy kind: image 1, animation 2, bar 4, line 5.
-			Type = 5;
+			Type = DisplayCommandTypes.Line;
 		}
 
 		public void Initialize(int uid, DisplayOperator op, Point position, int layer, Point endposition, int color) {

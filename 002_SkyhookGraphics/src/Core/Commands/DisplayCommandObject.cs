@@ -18,15 +18,15 @@ namespace Skyhook.Graphics.Core.Commands
       {
         switch (Type)
         {
-          case 1:
+          case DisplayCommandTypes.Sprite:
             return Data.SpriteControllers[UID];
-          case 2:
+          case DisplayCommandTypes.Animation:
             return Data.AnimationControllers[UID];
-          case 3:
+          case DisplayCommandTypes.Text:
             return Data.TextControllers[UID];
-          case 4:
+          case DisplayCommandTypes.Bar:
             return Data.BarControllers[UID];
-          case 5:
+          case DisplayCommandTypes.Line:
             return Data.LineControllers[UID];
         }
 

@@ -17,9 +17,9 @@ namespace Skyhook.Graphics.Core.Commands
       {
         switch (Type)
         {
-          case 1:
+          case DisplayCommandTypes.Sprite:
             return Data.SpriteControllers[UID];
-          case 2:
+          case DisplayCommandTypes.Animation:
             return Data.AnimationControllers[UID];
         }
 
