@@ -47,16 +47,16 @@ namespace Skyhook.Graphics.Core
 		{
 			// Commands come from the cache rather than new, so every field a handler reads must be
 			// set here, including ones a previous use may have left behind.
-			DisplayCommandCreateSprite movementcommand = Commands.New<DisplayCommandCreateSprite>();
-			movementcommand.Data = Data;
-			movementcommand.Constructor = DisplayFactory.CreateSpriteStatic;
-			movementcommand.SpriteList = spritelist;
-			movementcommand.Position = position;
-			movementcommand.Layer = layer;
-			movementcommand.FrameBlock = block;
-			movementcommand.Frame = frame;
-			movementcommand.Synced = Synced;
-			Send(movementcommand);
+			DisplayCommandCreateSprite createcommand = Commands.New<DisplayCommandCreateSprite>();
+			createcommand.Data = Data;
+			createcommand.Constructor = DisplayFactory.CreateSpriteStatic;
+			createcommand.SpriteList = spritelist;
+			createcommand.Position = position;
+			createcommand.Layer = layer;
+			createcommand.FrameBlock = block;
+			createcommand.Frame = frame;
+			createcommand.Synced = Synced;
+			Send(createcommand);
 		}
 		
 		/// <summary>
@@ -65,17 +65,17 @@ namespace Skyhook.Graphics.Core
 		/// </summary>
 		public void CreateSprite(int uid, SpriteList spritelist, Point position, int layer, int block, int frame)
 		{
-			DisplayCommandCreateSprite movementcommand = Commands.New<DisplayCommandCreateSprite>();
-			movementcommand.UID = uid;
-			movementcommand.Data = Data;
-			movementcommand.Constructor = DisplayFactory.CreateSprite;
-			movementcommand.SpriteList = spritelist;
-			movementcommand.Position = position;
-			movementcommand.Layer = layer;
-			movementcommand.FrameBlock = block;
-			movementcommand.Frame = frame;
-			movementcommand.Synced = Synced;
-			Send(movementcommand);
+			DisplayCommandCreateSprite createcommand = Commands.New<DisplayCommandCreateSprite>();
+			createcommand.UID = uid;
+			createcommand.Data = Data;
+			createcommand.Constructor = DisplayFactory.CreateSprite;
+			createcommand.SpriteList = spritelist;
+			createcommand.Position = position;
+			createcommand.Layer = layer;
+			createcommand.FrameBlock = block;
+			createcommand.Frame = frame;
+			createcommand.Synced = Synced;
+			Send(createcommand);
 		}
 		
 		/// <summary>
@@ -84,17 +84,17 @@ namespace Skyhook.Graphics.Core
 		/// </summary>
 		public void CreateAnimation(int uid, SpriteList spritelist, Point position, int layer, int block, int frame)
 		{
-			DisplayCommandCreateSprite movementcommand = Commands.New<DisplayCommandCreateSprite>();
-			movementcommand.UID = uid;
-			movementcommand.Data = Data;
-			movementcommand.Constructor = DisplayFactory.CreateSpriteAnimated;
-			movementcommand.SpriteList = spritelist;
-			movementcommand.Position = position;
-			movementcommand.Layer = layer;
-			movementcommand.FrameBlock = block;
-			movementcommand.Frame = frame;
-			movementcommand.Synced = Synced;
-			Send(movementcommand);
+			DisplayCommandCreateSprite createcommand = Commands.New<DisplayCommandCreateSprite>();
+			createcommand.UID = uid;
+			createcommand.Data = Data;
+			createcommand.Constructor = DisplayFactory.CreateSpriteAnimated;
+			createcommand.SpriteList = spritelist;
+			createcommand.Position = position;
+			createcommand.Layer = layer;
+			createcommand.FrameBlock = block;
+			createcommand.Frame = frame;
+			createcommand.Synced = Synced;
+			Send(createcommand);
 		}
 		
 		/// <summary>
@@ -102,72 +102,72 @@ namespace Skyhook.Graphics.Core
 		/// </summary>
 		public void CreateAnimationOnce(SpriteList spritelist, Point position, int layer, int block, FrameAnimationInfo info)
 		{
-			DisplayCommandCreateAnimationOnce movementcommand = Commands.New<DisplayCommandCreateAnimationOnce>();
-			movementcommand.Data = Data;
-			movementcommand.SpriteList = spritelist;
-			movementcommand.Position = position;
-			movementcommand.Layer = layer;
-			movementcommand.FrameBlock = block;
-			movementcommand.Info = info;
-			movementcommand.Synced = Synced;
-			Send(movementcommand);
+			DisplayCommandCreateAnimationOnce createcommand = Commands.New<DisplayCommandCreateAnimationOnce>();
+			createcommand.Data = Data;
+			createcommand.SpriteList = spritelist;
+			createcommand.Position = position;
+			createcommand.Layer = layer;
+			createcommand.FrameBlock = block;
+			createcommand.Info = info;
+			createcommand.Synced = Synced;
+			Send(createcommand);
 		}
 		
 		public void CreateText(int uid, Font font, Point position, int layer, string content)
 		{
-			DisplayCommandCreateText movementcommand = Commands.New<DisplayCommandCreateText>();
-			movementcommand.UID = uid;
-			movementcommand.Data = Data;
-			movementcommand.Constructor = DisplayFactory.CreateText;
-			movementcommand.Font = font;
-			movementcommand.Position = position;
-			movementcommand.Layer = layer;
+			DisplayCommandCreateText createcommand = Commands.New<DisplayCommandCreateText>();
+			createcommand.UID = uid;
+			createcommand.Data = Data;
+			createcommand.Constructor = DisplayFactory.CreateText;
+			createcommand.Font = font;
+			createcommand.Position = position;
+			createcommand.Layer = layer;
 			// Content is copied into the command's own buffer instead of keeping the caller's
 			// string, since the command runs later on another thread.
-			movementcommand.Content.Replace(content);
-			movementcommand.Synced = Synced;
-			Send(movementcommand);
+			createcommand.Content.Replace(content);
+			createcommand.Synced = Synced;
+			Send(createcommand);
 		}
 		
 		public void CreateBar(int uid, Bar bar, Point position, int layer, int width)
 		{
-			DisplayCommandCreateBar movementcommand = Commands.New<DisplayCommandCreateBar>();
-			movementcommand.UID = uid;
-			movementcommand.Data = Data;
-			movementcommand.Constructor = DisplayFactory.CreateBar;
-			movementcommand.Bar = bar;
-			movementcommand.Position = position;
-			movementcommand.Layer = layer;
-			movementcommand.Width = width;
-			movementcommand.Synced = Synced;
-			Send(movementcommand);			
+			DisplayCommandCreateBar createcommand = Commands.New<DisplayCommandCreateBar>();
+			createcommand.UID = uid;
+			createcommand.Data = Data;
+			createcommand.Constructor = DisplayFactory.CreateBar;
+			createcommand.Bar = bar;
+			createcommand.Position = position;
+			createcommand.Layer = layer;
+			createcommand.Width = width;
+			createcommand.Synced = Synced;
+			Send(createcommand);			
 		}
 		
 		public void CreateLine(int uid, int color, Point position, Point endposition, int layer)
 		{
-			DisplayCommandCreateLine movementcommand = Commands.New<DisplayCommandCreateLine>();
-			movementcommand.UID = uid;
-			movementcommand.Data = Data;
-			movementcommand.Constructor = DisplayFactory.CreateLine;
-			movementcommand.Color = color;
-			movementcommand.Position = position;
-			movementcommand.EndPosition = endposition;
-			movementcommand.Layer = layer;
-			movementcommand.Synced = Synced;
-			Send(movementcommand);			
+			DisplayCommandCreateLine createcommand = Commands.New<DisplayCommandCreateLine>();
+			createcommand.UID = uid;
+			createcommand.Data = Data;
+			createcommand.Constructor = DisplayFactory.CreateLine;
+			createcommand.Color = color;
+			createcommand.Position = position;
+			createcommand.EndPosition = endposition;
+			createcommand.Layer = layer;
+			createcommand.Synced = Synced;
+			Send(createcommand);			
 		}
 		
 		public void CreateLineStatic(int color, Point position, Point endposition, int layer)
 		{
-			DisplayCommandCreateLine movementcommand = Commands.New<DisplayCommandCreateLine>();
-			movementcommand.Data = Data;
-			movementcommand.Constructor = DisplayFactory.CreateLineStatic;
-			movementcommand.Color = color;
-			movementcommand.Position = position;
-			movementcommand.EndPosition = endposition;
-			movementcommand.Layer = layer;
-			movementcommand.Synced = Synced;
-			Send(movementcommand);			
+			DisplayCommandCreateLine createcommand = Commands.New<DisplayCommandCreateLine>();
+			createcommand.Data = Data;
+			createcommand.Constructor = DisplayFactory.CreateLineStatic;
+			createcommand.Color = color;
+			createcommand.Position = position;
+			createcommand.EndPosition = endposition;
+			createcommand.Layer = layer;
+			createcommand.Synced = Synced;
+			Send(createcommand);			
 		}
 		
 		/// <summary>
@@ -175,18 +175,18 @@ namespace Skyhook.Graphics.Core
 		/// </summary>
 		public void CreateBrightnessFilterStatic(BrightnessFilter filter, Point position, int layer, byte v1, byte v2, byte v3, byte v4)
 		{
-			DisplayCommandCreateBrightnessFilter movementcommand = Commands.New<DisplayCommandCreateBrightnessFilter>();
-			movementcommand.Data = Data;
-			movementcommand.Constructor = DisplayFactory.CreateBrightnessFilterStatic;
-			movementcommand.Filter = filter;
-			movementcommand.Position = position;
-			movementcommand.Layer = layer;
-			movementcommand.V1 = v1;
-			movementcommand.V2 = v2;
-			movementcommand.V3 = v3;
-			movementcommand.V4 = v4;
-			movementcommand.Synced = Synced;
-			Send(movementcommand);			
+			DisplayCommandCreateBrightnessFilter createcommand = Commands.New<DisplayCommandCreateBrightnessFilter>();
+			createcommand.Data = Data;
+			createcommand.Constructor = DisplayFactory.CreateBrightnessFilterStatic;
+			createcommand.Filter = filter;
+			createcommand.Position = position;
+			createcommand.Layer = layer;
+			createcommand.V1 = v1;
+			createcommand.V2 = v2;
+			createcommand.V3 = v3;
+			createcommand.V4 = v4;
+			createcommand.Synced = Synced;
+			Send(createcommand);			
 		}
 	
 		/// <summary>
@@ -314,28 +314,28 @@ namespace Skyhook.Graphics.Core
 		
 		public void AnimationStartFrame(int uid, FrameAnimationInfo animation)
 		{
-			DisplayCommandStartFrameAnimation startaniamtionknowncommand = Commands.New<DisplayCommandStartFrameAnimation>();
-			startaniamtionknowncommand.Data = Data;
-			startaniamtionknowncommand.UID = uid;
-			startaniamtionknowncommand.Info = animation;
-			Send(startaniamtionknowncommand);		
+			DisplayCommandStartFrameAnimation startanimationknowncommand = Commands.New<DisplayCommandStartFrameAnimation>();
+			startanimationknowncommand.Data = Data;
+			startanimationknowncommand.UID = uid;
+			startanimationknowncommand.Info = animation;
+			Send(startanimationknowncommand);		
 		}
 		
 		public void AnimationStartFrameSync(int uid, FrameAnimationInfo animation)
 		{
-			DisplayCommandStartFrameAnimationSync startaniamtionknowncommand = Commands.New<DisplayCommandStartFrameAnimationSync>();
-			startaniamtionknowncommand.Data = Data;
-			startaniamtionknowncommand.UID = uid;
-			startaniamtionknowncommand.Info = animation;
-			Send(startaniamtionknowncommand);		
+			DisplayCommandStartFrameAnimationSync startanimationknowncommand = Commands.New<DisplayCommandStartFrameAnimationSync>();
+			startanimationknowncommand.Data = Data;
+			startanimationknowncommand.UID = uid;
+			startanimationknowncommand.Info = animation;
+			Send(startanimationknowncommand);		
 		}
 		
 		public void AnimationStop(int uid)
 		{
-			DisplayCommandStopAnimations stopaniamtionknowncommand = Commands.New<DisplayCommandStopAnimations>();
-			stopaniamtionknowncommand.Data = Data;
-			stopaniamtionknowncommand.UID = uid;
-			Send(stopaniamtionknowncommand);			
+			DisplayCommandStopAnimations stopanimationknowncommand = Commands.New<DisplayCommandStopAnimations>();
+			stopanimationknowncommand.Data = Data;
+			stopanimationknowncommand.UID = uid;
+			Send(stopanimationknowncommand);			
 		}
 		
 		public void BarWidth(int uid, int width)
@@ -349,11 +349,11 @@ namespace Skyhook.Graphics.Core
 		
 		public void LineColor(int uid, int color)
 		{
-			DisplayCommandLineColor widthknowncommand = Commands.New<DisplayCommandLineColor>();
-			widthknowncommand.Data = Data;
-			widthknowncommand.UID = uid;
-			widthknowncommand.Color = color;
-			Send(widthknowncommand);
+			DisplayCommandLineColor colorknowncommand = Commands.New<DisplayCommandLineColor>();
+			colorknowncommand.Data = Data;
+			colorknowncommand.UID = uid;
+			colorknowncommand.Color = color;
+			Send(colorknowncommand);
 		}
 		
 		public void LineEndPosition(int uid, Point endposition)

@@ -19,8 +19,8 @@ namespace Skyhook.Graphics.Core.Commands
 
       // Santiframes per animation frame times frames; e.g. 60 fps engine, 10 fps, 5 frames:
       // 60*100/10*5 = 3000. Integer division happens before multiplying; FPS must be nonzero.
-      int durationantsi = Data.FramesPerSecond * 100 / Info.FPS * Info.Frames;
-      animationcontroller.StartFrameAnimation(Data.FrameAligned, Info.FrameFrom, Info.Frames, durationantsi, Info.Loop);
+      int durationsantiframes = Data.FramesPerSecond * 100 / Info.FPS * Info.Frames;
+      animationcontroller.StartFrameAnimation(Data.FrameAligned, Info.FrameFrom, Info.Frames, durationsantiframes, Info.Loop);
 
       Cache.Delete(this);
     }

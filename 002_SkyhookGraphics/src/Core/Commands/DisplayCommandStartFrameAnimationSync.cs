@@ -16,8 +16,8 @@ namespace Skyhook.Graphics.Core.Commands
       var animationcontroller = Data.AnimationControllers[UID];
 
       // Ticks converted to santiframes; e.g. 3 ticks at 2 frames per tick: 3 * 2 * 100 = 600.
-      int durationantsi = Info.Duration * Data.FramesPerTick * 100;
-      animationcontroller.StartFrameAnimation(Data.FrameAligned, Info.FrameFrom, Info.Frames, durationantsi, Info.Loop);
+      int durationsantiframes = Info.Duration * Data.FramesPerTick * 100;
+      animationcontroller.StartFrameAnimation(Data.FrameAligned, Info.FrameFrom, Info.Frames, durationsantiframes, Info.Loop);
 
       Cache.Delete(this);
     }
