@@ -48,7 +48,7 @@ namespace Skyhook
             UpdatesPerSecond = tickpersecond;
             // Example: 30 updates per second gives about 33.33 ms per tick. A value of 0 gives
             // infinity for float division, not an exception.
-            MillisecondsPerTick = 1000.0f / (float)UpdatesPerSecond;
+            MillisecondsPerTick = 1000.0f / UpdatesPerSecond;
 
             Timer = new Stopwatch();
         }

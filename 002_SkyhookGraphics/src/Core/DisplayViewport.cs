@@ -64,7 +64,7 @@ namespace Skyhook.Graphics.Core
 
 				// Speed is in pixels per 100 frames: speed (50, 0) after 40 frames moves 20 pixels
 				// right.
-				Point absoluteshift = (ScrollSpeed.Multiply((float)(frame - StartAbsoluteFrame)/100f));
+				Point absoluteshift = (ScrollSpeed.Multiply((frame - StartAbsoluteFrame)/100f));
 				Viewport.Location = StartViewportLocation.Add(absoluteshift);
 				// Top clamp first, then bottom; if the viewport is taller than the world the
 				// bottom rule wins and Y goes negative.

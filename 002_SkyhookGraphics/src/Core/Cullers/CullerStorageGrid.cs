@@ -98,8 +98,6 @@ namespace Skyhook.Graphics.Core.Cullers
             if (obj.StorageData == null)
                 obj.StorageData = new CullerStorageGridData<T>();
 
-            var data = obj.StorageData as CullerStorageGridData<T>;
-
             // CalculateCellCorners writes to shared Current fields that AddToCurrentCells reads
             // next, so the two calls must stay together and in this order.
             CalculateCellCorners(obj.WorldBound);
@@ -193,8 +191,6 @@ namespace Skyhook.Graphics.Core.Cullers
         {
             CalculateCellCorners(rect);
             GetAllCells();
-
-            int rectx = rect.X, recty = rect.Y, rectright = rect.Width, rectbottom = rect.Height;
 
             foreach (var cell in VisibleCells)
             {

@@ -27,7 +27,7 @@ namespace Skyhook.Graphics.Core.Drawers
 		public int Tick;
 		public int FramesPerTick;
 		public int FramesPerSecond;
-		public float MillesecondsPerTick;
+		public float MillisecondsPerTick;
 		public float MillisecondsPerFrame;
 		public uint BackColor;
 		
@@ -68,7 +68,7 @@ namespace Skyhook.Graphics.Core.Drawers
 		public RegistryCache<ControllerBar> BarControllers = new RegistryCache<ControllerBar>(10, 10);
 		public RegistryCache<ControllerLine> LineControllers = new RegistryCache<ControllerLine>(1000, 500);
 		
-		public ArrayStorage<ControllerAnimation> ArrayVisibleAnimations = new ArrayStorage<Objects.Controllers.ControllerAnimation>(10000, 10000);
+		public ArrayStorage<ControllerAnimation> ArrayVisibleAnimations = new ArrayStorage<ControllerAnimation>(10000, 10000);
 		
 		public FrameData(IDevice device, DisplayDescription framedesc)
 		{
@@ -87,8 +87,8 @@ namespace Skyhook.Graphics.Core.Drawers
 			// zero.
 			FramesPerTick = framedesc.FPS / framedesc.UPS;
 			FramesPerSecond = framedesc.FPS;
-			MillisecondsPerFrame = (1000f / (float)framedesc.FPS);
-			MillesecondsPerTick = (1000f / (float)framedesc.UPS);
+			MillisecondsPerFrame = (1000f / framedesc.FPS);
+			MillisecondsPerTick = (1000f / framedesc.UPS);
 			
 			DirtyGrid = new DirtyRegionsGrid(framedesc.DirtyGridSize, new Rectangle(Point.Empty, device.Viewport));
 			WorldViewport = new DisplayViewport(device.Viewport, framedesc.WorldSize);

@@ -51,7 +51,7 @@ namespace Skyhook.Graphics.Core.Objects
     /// </summary>
     protected void UpdateWorldBound()
     {
-      Rectangle worldbound = _WorldBound;;
+      Rectangle worldbound = _WorldBound;
       _WorldBound = CalculateWorldBound();
 
       if (_WorldBound != worldbound)

@@ -40,11 +40,11 @@ namespace Skyhook.Graphics.Resources.Loaders
                     // EndOfStreamException.
                     var dataSize = reader.ReadUInt32();
                     var uid = (char) reader.ReadUInt16();
-                    var xadv = (short)reader.ReadInt16();
+                    var xadv = reader.ReadInt16();
                     var layer = reader.ReadString();
                     var shift = new Point(
-                        (int)reader.ReadInt32(),
-                        (int)reader.ReadInt32()
+                        reader.ReadInt32(),
+                        reader.ReadInt32()
                     );
                     var size = new Size(
                         (int) reader.ReadUInt32(),

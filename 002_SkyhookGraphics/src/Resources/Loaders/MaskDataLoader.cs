@@ -33,8 +33,8 @@ namespace Skyhook.Graphics.Resources.Loaders
                 var reader = new BinaryReader(stream);
                 var dataSize = reader.ReadUInt32();
                 var shift = new Point(
-                    (int) reader.ReadInt32(),
-                    (int) reader.ReadInt32()
+                    reader.ReadInt32(),
+                    reader.ReadInt32()
                 );
                 var size = new Size(
                     (int) reader.ReadUInt32(),

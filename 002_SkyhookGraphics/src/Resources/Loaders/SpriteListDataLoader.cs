@@ -45,8 +45,8 @@ namespace Skyhook.Graphics.Resources.Loaders
                         var dataSize = reader.ReadUInt32();
                         var layer = reader.ReadString();
                         var shift = new Point(
-                            (int)reader.ReadInt32(),
-                            (int)reader.ReadInt32()
+                            reader.ReadInt32(),
+                            reader.ReadInt32()
                             );
                         var size = new Size(
                             (int)reader.ReadUInt32(),

@@ -463,7 +463,7 @@ namespace Skyhook.Resources.Datas.Serializations
                         }
                         Deserialize(node, value);
                         ((IList)fieldinfo.GetValue(data)).Add(value);
-                    };
+                    }
                 }
 
                 attribute = Attribute.GetCustomAttribute(fieldinfo, typeof(XmlSerializeSingleChildNode));
@@ -538,7 +538,6 @@ namespace Skyhook.Resources.Datas.Serializations
                             ((IList)fieldinfo.GetValue(data)).Add(p);
                         }
                     }
-                    ;
                 }
             }
         }

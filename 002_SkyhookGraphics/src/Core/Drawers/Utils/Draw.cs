@@ -91,8 +91,6 @@ namespace Skyhook.Graphics.Core.Drawers.Utils
 
         public static void CopyBackgroundDirtyRegions(FrameData data)
         {
-            var device = data.Device;
-
             var regions = data.BackgroundDirtyRegions;
             var background = data.Background;
 
