@@ -129,7 +129,7 @@ namespace Skyhook.Isometry.Paths
                 {
                     StartX = x;
                     StartY = y;
-                    AddOpenedNode(pos, -1, 0, CalculateH(x, y));
+                    AddOpenedNode(pos, MoveDirection.Unknown, 0, CalculateH(x, y));
                 }
             }
         }

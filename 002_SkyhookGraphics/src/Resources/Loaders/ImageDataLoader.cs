@@ -33,7 +33,7 @@ namespace Skyhook.Graphics.Resources.Loaders
             var image = new SpriteData();
             data.Sprites[0].Add(image);
             // Every image loaded here gets this fixed encoding and layer.
-            image.Encoding = 5;
+            image.Encoding = SpriteEncodings.Direct;
             image.Layer = "GUI";
             image.Shift = Point.Empty;
 
