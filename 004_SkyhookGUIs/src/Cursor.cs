@@ -37,12 +37,12 @@ namespace Skyhook.GUIs
 
         public void RegisterState(int state, string assetname)
         {
-            SpriteList a = Resources.Factory.LoadResource<SpriteList>(assetname);
-            IAnimation s = Display.Factory.CreateAnimation(a, Point.Empty, Layer, 0, 0);
+            SpriteList spritelist = Resources.Factory.LoadResource<SpriteList>(assetname);
+            IAnimation sprite = Display.Factory.CreateAnimation(spritelist, Point.Empty, Layer, 0, 0);
             // Maximum depth so the pointer sorts in front of every other element on its layer.
-            s.Depth = float.MaxValue;
+            sprite.Depth = float.MaxValue;
             // Dictionary.Add throws if the same state is registered twice.
-            Sprites.Add(state, s);
+            Sprites.Add(state, sprite);
         }
 
         public void ChangeState(int state)

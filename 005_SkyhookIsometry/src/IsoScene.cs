@@ -61,9 +61,9 @@ namespace Skyhook.Isometry
             // Order matters: the screen position and the container subscribe to the put events
             // before PutInitialPosition raises OnInitialPut.
             T obj = Factory.CreateObject<T>(assetname);
-            IsoScreenPosition pos2 = new IsoScreenPosition(obj, Metrics);
-            IsoViewContainer cont = Factory.CreateViewContainer<T>(obj);
-            cont.ConnectToObject(obj, pos2);
+            IsoScreenPosition screenposition = new IsoScreenPosition(obj, Metrics);
+            IsoViewContainer container = Factory.CreateViewContainer<T>(obj);
+            container.ConnectToObject(obj, screenposition);
             // World and scene are connected before the initial put, because placement clamps
             // against the world and adds the object to it.
             obj.ConnectToWorld(World);

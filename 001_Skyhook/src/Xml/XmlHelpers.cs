@@ -44,7 +44,7 @@ namespace Skyhook.Xml
 
         public static T GetAttributeValue<T>(this XmlNode node, string attrname, T defaultvalue = default(T)) where T : IConvertible
         {
-            T out1 = defaultvalue;
+            T result = defaultvalue;
 
             if (node.Attributes[attrname] != null)
             {
@@ -52,13 +52,13 @@ namespace Skyhook.Xml
                 {
                     // A missing attribute or a failed conversion yields defaultvalue.
                     // Convert.ChangeType parses with the current culture.
-                    out1 = (T)Convert.ChangeType(node.Attributes[attrname].Value, typeof(T));
+                    result = (T)Convert.ChangeType(node.Attributes[attrname].Value, typeof(T));
                 }
                 catch
                 {
                 }
             }
-            return out1;
+            return result;
         }
     }
 }

@@ -114,13 +114,13 @@ namespace Skyhook.Graphics.Core
 
         public static void CreateBar(FrameData data, int uid, bool synced, Bar bar, Point position, int layer, int width)
         {
-            var text = Objects.New<BarObject>();
-            text.LoadContent(bar);
-            text.Put(position);
-            text.Width = width;
+            var barobject = Objects.New<BarObject>();
+            barobject.LoadContent(bar);
+            barobject.Put(position);
+            barobject.Width = width;
             var controller = data.BarControllers.GetOrCreate(uid);
             controller.Synced = synced;
-            controller.Attach(text, layer, data.DirtyStorageInLayers[layer], data.CullStorages[layer]);
+            controller.Attach(barobject, layer, data.DirtyStorageInLayers[layer], data.CullStorages[layer]);
         }
 
         public static void CreateLine(FrameData data, int uid, bool synced, int color, Point position, Point endposition, int layer)
@@ -147,12 +147,12 @@ namespace Skyhook.Graphics.Core
 
         public static void CreateBrightnessFilterStatic(FrameData data, int uid, bool synced, BrightnessFilter filter, Point position, int layer, byte v1, byte v2, byte v3, byte v4)
         {
-            var line = new BrightnessFilterObject();
-            line.LoadContent(filter);
-            line.Put(position);
-            line.SetBrightness(v1, v2, v3, v4);
-            line.Initialize();
-            data.CullStorages[layer].Add(line);
+            var filterobject = new BrightnessFilterObject();
+            filterobject.LoadContent(filter);
+            filterobject.Put(position);
+            filterobject.SetBrightness(v1, v2, v3, v4);
+            filterobject.Initialize();
+            data.CullStorages[layer].Add(filterobject);
         }
 
         public static void DeleteSprite(FrameData data, int uid)

@@ -116,11 +116,11 @@ namespace Skyhook.Graphics.Proxies
             lock (Data.BarGenerator)
             {
                 var uid = Data.BarGenerator.Generate();
-                var text = Objects.New<BarProxy>();
-                text.Initialize(uid, Operator, bar, position, layer, width);
-                text.OnDelete += DeleteBar;
+                var barproxy = Objects.New<BarProxy>();
+                barproxy.Initialize(uid, Operator, bar, position, layer, width);
+                barproxy.OnDelete += DeleteBar;
                 Operator.CreateBar(uid, bar, position, layer, width);
-                return text;
+                return barproxy;
             }
         }
 

@@ -59,14 +59,14 @@ namespace Skyhook.Graphics.Core.DirtyRegions
             Object.OnWorldBoundChange.Subscribe(this);
         }
 
-        public void Dectivate()
+        public void Deactivate()
         {
             Object.OnWorldBoundChange.Unsubscribe(this);
         }
 
         public void Delete()
         {
-            Dectivate();
+            Deactivate();
             Storage = null;
         }
     }

@@ -77,7 +77,7 @@ namespace Skyhook.Graphics.Core.Objects.Controllers
       Culler.Remove(Object);
 
       Dirty.OnBoundChanged(Object);
-      Dirty.Dectivate();
+      Dirty.Deactivate();
     }
 
     /// <summary>
