@@ -42,15 +42,12 @@ namespace Skyhook.Graphics.Core.Cullers
             this.CellWidth = cellsize.Width;
             this.CellHeight = cellsize.Height;
 
-            int cellswide = CellsCountX, cellssize_x = cellsize.Width;
-            int cellsheght = CellsCountY, cellssize_y = cellsize.Height;
-
-            this.Cells = new CullerStorageGridCell<T>[cellswide * cellsheght];
+            this.Cells = new CullerStorageGridCell<T>[CellsCountX * CellsCountY];
 
             for (int k = 0; k < Cells.Length; k++)
             {
-                int y = (k / cellswide) * cellssize_y + Y,
-                    x = (k % cellswide) * cellssize_x + X;
+                int y = (k / CellsCountX) * CellHeight + Y,
+                    x = (k % CellsCountX) * CellWidth + X;
 
                 var cell = new CullerStorageGridCell<T>();
                 cell.X = x;
@@ -233,22 +230,17 @@ namespace Skyhook.Graphics.Core.Cullers
             data.Width = CurrentWidth;
             data.Height = CurrentHeight;
 
-            int col = CurrentY * CellsCountX + CurrentX;
-            int row = col;
-
-            int heightI = CurrentHeight;
-            int widthI = CurrentWidth;
-
-            int currentindex = row;
+            int rowstart = CurrentY * CellsCountX + CurrentX;
+            int currentindex = rowstart;
 
             int j, i;
             List<LinkedListNode<T>> conns;
             int count;
             LinkedListNode<T> node = null;
 
-            for (j = 0; j < heightI; j++)
+            for (j = 0; j < CurrentHeight; j++)
             {
-                for (i = 0; i < widthI; i++)
+                for (i = 0; i < CurrentWidth; i++)
                 {
                     conns = data.CellsConnected;
                     count = data.CellsCount;
@@ -276,8 +268,8 @@ namespace Skyhook.Graphics.Core.Cullers
                     currentindex++;
                 }
 
-                col += CellsCountX;
-                currentindex = col;
+                rowstart += CellsCountX;
+                currentindex = rowstart;
             }
         }
 
@@ -288,24 +280,19 @@ namespace Skyhook.Graphics.Core.Cullers
         {
             VisibleCells.Clear();
 
-            int col = CurrentY * CellsCountX + CurrentX;
-            int row = col;
+            int rowstart = CurrentY * CellsCountX + CurrentX;
+            int currentindex = rowstart;
 
-            int heightI = CurrentHeight;
-            int widthI = CurrentWidth;
-
-            int currentindex = row;
-
-            for (int j = 0; j < heightI; j++)
+            for (int j = 0; j < CurrentHeight; j++)
             {
-                for (int i = 0; i < widthI; i++)
+                for (int i = 0; i < CurrentWidth; i++)
                 {
                     VisibleCells.Add(Cells[currentindex]);
                     currentindex++;
                 }
 
-                col += CellsCountX;
-                currentindex = col;
+                rowstart += CellsCountX;
+                currentindex = rowstart;
             }
         }
 
